@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the clips, found by their name, on one 2D source.
+/// </summary>
+public class AudioManager : MonoBehaviour
+{
+    #region PROPERTIES
+    public static AudioManager Instance;
+
+    [SerializeField] private AudioSource source2D;
+    [SerializeField] private AudioClip[] clips;
+    #endregion
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    public void Play2DSound(string name)
+    {
+        source2D.PlayOneShot(System.Array.Find(clips, c => c.name == name));
+    }
+}
