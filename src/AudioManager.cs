@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Plays the clips, found by their name, on one 2D source.
-/// </summary>
 public class AudioManager : MonoBehaviour
 {
     #region PROPERTIES

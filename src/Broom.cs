@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Sweeps the ice in front of the palet: the way it moves and the force it slices with.
+/// Sweeps the ice: the way the palet moves and the force it slices with.
 /// </summary>
 public class Broom : MonoBehaviour
 {

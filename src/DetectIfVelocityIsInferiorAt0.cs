@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Enabled while the launched palet moves; once it has come to rest the turn passes and the
-/// slingshot listens again.
+/// Enabled while the launched palet moves; at rest, the turn passes and the slingshot listens again.
 /// </summary>
 public class DetectIfVelocityIsInferiorAt0 : MonoBehaviour
 {

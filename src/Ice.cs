@@ -16,8 +16,9 @@ public class Ice : MonoBehaviour
 
     void Awake()
     {
-        // Overwrites the serialized reference; Slice relies on this field being usable.
-        ice = gameObject.GetComponent<GameObject>();
+        // The ice is this object, broken through its own collider.
+        ice = gameObject;
+        iceCollider = GetComponent<Collider>();
     }
 
     private void Slice(Vector3 direction, Vector3 position, float force)

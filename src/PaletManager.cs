@@ -1,17 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps whose turn it is, 1 or 2, and freezes time briefly when palets hit each other.
+/// Keeps whose turn it is, and freezes time briefly on impacts.
 /// </summary>
 public class PaletManager : MonoBehaviour
 {
     #region PROPERTIES
     public static PaletManager Instance;
 
-    [Tooltip("Real seconds that time stays frozen on an impact")]
     [SerializeField] private float freezeDuration = 0.1f;
     private int playerTurn = 1;
-    private bool frozen;
     private float freezeEnd;
     #endregion
 
@@ -23,11 +21,8 @@ public class PaletManager : MonoBehaviour
     private void Update()
     {
         // Counted in real time, since scaled time stands still
-        if (frozen && Time.unscaledTime >= freezeEnd)
-        {
-            frozen = false;
+        if (Time.timeScale == 0 && Time.unscaledTime >= freezeEnd)
             Time.timeScale = 1;
-        }
     }
 
     public int GetPlayerTurn()
@@ -43,7 +38,6 @@ public class PaletManager : MonoBehaviour
 
     public void FreezeFrame()
     {
-        frozen = true;
         freezeEnd = Time.unscaledTime + freezeDuration;
         Time.timeScale = 0;
     }

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Spawns the effect prefabs, found by their name.
-/// </summary>
 public class ParticlesManager : MonoBehaviour
 {
     #region PROPERTIES
@@ -18,7 +15,7 @@ public class ParticlesManager : MonoBehaviour
 
     public void SpawnParticles(string name, Vector3 position, Vector3 rotation, Vector3 scale)
     {
-        Transform particle = Instantiate(GetParticles(name)).transform;
+        Transform particle = Instantiate(System.Array.Find(particles, p => p.name == name)).transform;
         particle.position = position;
         particle.rotation = Quaternion.Euler(rotation);
         particle.localScale = scale;
@@ -27,12 +24,7 @@ public class ParticlesManager : MonoBehaviour
     // followParent keeps the effect on its parent, as the charge follows the palet being pulled
     public void SpawnParticles(string name, Transform parent, Vector3 position, bool followParent)
     {
-        Transform particle = Instantiate(GetParticles(name), followParent ? parent : null).transform;
+        Transform particle = Instantiate(System.Array.Find(particles, p => p.name == name), followParent ? parent : null).transform;
         particle.position = parent.position + position;
-    }
-
-    private GameObject GetParticles(string name)
-    {
-        return System.Array.Find(particles, p => p.name == name);
     }
 }

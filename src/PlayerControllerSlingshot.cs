@@ -51,7 +51,8 @@ public class PlayerControllerSlingshot : MonoBehaviour
 
     private void TouchBegan()
     {
-        // Each new touch resets velocity and position, cancelling any launch still in motion.
+        // Each new touch puts the palet back at rest on the origin; a launched palet is not listened
+        // to until it has stopped.
         _rigidbody.velocity = Vector3.zero;
         transform.position = Vector3.zero;
         UpdateArrow();
@@ -94,6 +95,9 @@ public class PlayerControllerSlingshot : MonoBehaviour
         PostProcessManager.Instance.SetChromaAbeToStart();
         _lineRenderer.enabled = false;
         arrow.SetActive(false);
+        // Watch the flight, and stop listening until the palet has come to rest
+        GetComponent<DetectIfVelocityIsInferiorAt0>().enabled = true;
+        enabled = false;
     }
 
     #endregion

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Drives the camera's chromatic aberration.
-/// </summary>
 public class PostProcessManager : MonoBehaviour
 {
     #region PROPERTIES

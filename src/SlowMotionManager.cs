@@ -1,15 +1,11 @@
 using UnityEngine;
 
-/// <summary>
-/// Slows time while it is asked to, then eases back to normal speed by itself.
-/// </summary>
 public class SlowMotionManager : MonoBehaviour
 {
     #region PROPERTIES
     public static SlowMotionManager Instance;
 
     [SerializeField] private float slowFactor = 0.2f;
-    [Tooltip("Real seconds to ease back to normal speed")]
     [SerializeField] private float recoverDuration = 1;
     private bool slowed;
     private float lastCall;

@@ -1,5 +1,4 @@
-// Stand-in for DOTween, which no registry serves: Palet.cs imports its namespace and calls nothing in it.
-namespace DG.Tweening
-{
-    public static class DOTween { }
-}
+// Stand-in for DOTween, which no registry serves: Palet.cs only imports its namespace.
+namespace DG.Tweening;
+
+public static class DOTween { }
