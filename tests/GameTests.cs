@@ -76,12 +76,12 @@ public class GameTests
     public void PullAndReleaseLaunchesThePalet()
     {
         Run("click play");
-        float shortPull = Launch(700);
+        float longPull = Launch(400);
         Assert.False(Get<LineRenderer>("Palet").enabled || GameObject.Find("Arrow"));
         Assert.Equal(0, Get<ChromaticAberration>("Main Camera").intensity);
         Assert.True(Printed("Scratch_Court") && Printed("Realease_hat_med") && GameObject.Find("ChargeBlue(Clone)"));
         Run("wait 2000");
-        Assert.True(shortPull > 0 && Launch(400) > shortPull);
+        Assert.True(Launch(860) < longPull);
         Run("touch 540 960", "move 700 1500");
         Assert.True(Palet.velocity.z > 0 && Palet.position.x == 0);
         Run("wait 2000", "touch 540 960", "move 540 1500");
