@@ -15,7 +15,7 @@ public class ParticlesManager : MonoBehaviour
 
     public void SpawnParticles(string name, Vector3 position, Vector3 rotation, Vector3 scale)
     {
-        Transform particle = Instantiate(System.Array.Find(particles, p => p.name == name)).transform;
+        Transform particle = Instantiate(GetParticles(name)).transform;
         particle.position = position;
         particle.rotation = Quaternion.Euler(rotation);
         particle.localScale = scale;
@@ -24,7 +24,12 @@ public class ParticlesManager : MonoBehaviour
     // followParent keeps the effect on its parent, as the charge follows the palet being pulled
     public void SpawnParticles(string name, Transform parent, Vector3 position, bool followParent)
     {
-        Transform particle = Instantiate(System.Array.Find(particles, p => p.name == name), followParent ? parent : null).transform;
+        Transform particle = Instantiate(GetParticles(name), followParent ? parent : null).transform;
         particle.position = parent.position + position;
+    }
+
+    private GameObject GetParticles(string name)
+    {
+        return System.Array.Find(particles, p => p.name == name);
     }
 }

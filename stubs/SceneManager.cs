@@ -9,6 +9,7 @@ public static class SceneManager
     // How the host builds each scene
     public static readonly Dictionary<string, Action> scenes = new();
     public static readonly List<GameObject> objects = new();
+
     public static void LoadScene(string name)
     {
         Console.WriteLine("Scene " + name);
